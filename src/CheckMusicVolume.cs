@@ -8,12 +8,12 @@ public class CheckMusicVolume : MonoBehaviour
     {
         // GetFloat returns 0 for a missing key, so the music stays silent until a volume has been
         // saved.
-        gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MusicVolume");
+        gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MasterVolume");
 
     }
 
     public void UpdateVolume()
     {
-        gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MusicVolume");
+        gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MasterVolume");
     }
 }

@@ -7,12 +7,12 @@ public class CheckSFXVolume : MonoBehaviour
     public void Start()
     {
         // A missing key reads as 0, so effects stay silent until a volume has been saved.
-        gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
+        gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MasterVolumeSFX");
 
     }
 
     public void UpdateVolume()
     {
-        gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
+        gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MasterVolumeSFX");
     }
 }

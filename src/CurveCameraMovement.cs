@@ -184,6 +184,10 @@ public class CurveCameraMovement : MonoBehaviour {
                 gameOverToMainMenu = false;
             }
 
+            Vector3 pos = camera.transform.position;
+            pos.z += speed * Time.deltaTime;
+            camera.transform.position = pos;
+
             elapsedTime += Time.deltaTime;
 
             //Game over conditions

@@ -1,13 +1,14 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class BreakTheBarrier : MonoBehaviour
+public class BarrierBlast : MonoBehaviour
 {
     public GameObject replaceItem;
 
     
     public bool collide1 = false;
     public bool barrier1 = false;
+    public bool barrier3 = false;
     public Vector3 barrier1Pos;
     public Vector3 barrier1Rot;
 

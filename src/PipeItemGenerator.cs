@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class PipeItemGenerator : MonoBehaviour
+{
+    public abstract void GenerateItems(Pipe pipe);
+}
