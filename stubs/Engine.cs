@@ -11,8 +11,25 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string nameField;
         internal bool destroyed;
+
+        // As in the engine, a component's name is its object's.
+        public string name
+        {
+            get { return this is Component component ? component.gameObject.name : nameField; }
+            set
+            {
+                if (this is Component component)
+                {
+                    component.gameObject.name = value;
+                }
+                else
+                {
+                    nameField = value;
+                }
+            }
+        }
 
         static bool IsNull(Object o)
         {
