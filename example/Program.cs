@@ -19,7 +19,15 @@ public static class Program
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + line);
-            string said = Run(line);
+            string said;
+            try
+            {
+                said = Run(line);
+            }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+            {
+                said = "bad command: " + line;
+            }
             if (said != "")
             {
                 Console.WriteLine(said);

@@ -173,7 +173,7 @@ public class JobTests : Play
         Do("wait 5");
         Hit("Barrier1");
         Do("wait 0.1");
-        Assert.True(Shown("RevivePanel"));
+        Assert.True(Shown("RevivePanel") && run.cameraShake);
         Assert.False(run.start);
         float record = PlayerPrefs.GetFloat("Distance");
         Assert.True(record > 5);
@@ -272,6 +272,7 @@ public class JobTests : Play
         Assert.Matches(@"^[\d.]+ m/s$", Label("VelocityLabel"));
         Assert.True(player.velocity > 2);
         Assert.True(Shown("NewRecordBanner"));
+        Assert.Equal("High Score: 3 m", Label("HighScoreLabel"));
 
         Transform system = Any("PipeSystem").transform;
         Assert.Equal(4, system.childCount);
