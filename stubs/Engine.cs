@@ -71,9 +71,15 @@ namespace UnityEngine
             return (Object)MemberwiseClone();
         }
 
+        // The object itself, or the object a component sits on.
+        static GameObject ObjectOf(Object obj)
+        {
+            return obj as GameObject ?? ((Component)obj).gameObject;
+        }
+
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = ObjectOf(original);
             GameObject copy = source.Copy(null);
             copy.name = source.name + "(Clone)";
             Engine.Wake(copy);
@@ -87,7 +93,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            Transform transform = copy is GameObject go ? go.transform : ((Component)(Object)copy).transform;
+            Transform transform = ObjectOf(copy).transform;
             transform.position = position;
             transform.rotation = rotation;
             return copy;
@@ -108,7 +114,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj)
         {
-            Transform transform = obj is GameObject go ? go.transform : ((Component)obj).transform;
+            Transform transform = ObjectOf(obj).transform;
             while (transform.parent != null)
             {
                 transform = transform.parent;
