@@ -14,6 +14,8 @@ public static class Program
         Scenes.Register();
         SceneManager.LoadScene(args.Length > 0 ? int.Parse(args[0]) : 0);
         Engine.Frame();
+        Console.WriteLine("quality: shadow cascades " + QualitySettings.shadowCascades + ", shadow distance " + QualitySettings.shadowDistance
+            + ", texture limit " + QualitySettings.masterTextureLimit);
         Show();
         string line;
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
@@ -88,6 +90,9 @@ public static class Program
                     }
                 }
                 return "no objects in " + line;
+            case "look":
+                GameObject[] seen = Engine.Objects.Where(o => o.name == rest && o.activeInHierarchy).ToArray();
+                return seen.Length == 0 ? "no object " + rest : string.Join("\n", seen.Select(Look));
             default:
                 return "unknown command: " + line;
         }
@@ -104,6 +109,38 @@ public static class Program
     static float Number(string word)
     {
         return float.Parse(word, CultureInfo.InvariantCulture);
+    }
+
+    // One object: where it is, and what its renderer, image, slider, audio source, animator and body show.
+    static string Look(GameObject go)
+    {
+        string seen = go.name + ": position " + go.transform.position + " angles " + go.transform.eulerAngles;
+        MeshRenderer renderer = go.GetComponent<MeshRenderer>();
+        if (renderer != null)
+        {
+            seen += ", material " + renderer.material?.name + " texture " + renderer.material?.mainTexture?.name;
+        }
+        if (go.GetComponent<Image>() != null)
+        {
+            seen += ", sprite " + go.GetComponent<Image>().sprite?.name;
+        }
+        if (go.GetComponent<Slider>() != null)
+        {
+            seen += ", value " + go.GetComponent<Slider>().value;
+        }
+        if (go.GetComponent<AudioSource>() != null)
+        {
+            seen += ", volume " + go.GetComponent<AudioSource>().volume;
+        }
+        if (go.GetComponent<Animator>() != null)
+        {
+            seen += ", animator " + string.Join(" ", go.GetComponent<Animator>().parameters.Select(p => p.Key + " " + p.Value));
+        }
+        if (go.GetComponent<Rigidbody>() != null)
+        {
+            seen += ", velocity " + go.GetComponent<Rigidbody>().velocity;
+        }
+        return seen;
     }
 
     // What a player would see: the scene, the labels and buttons on screen, and the camera.

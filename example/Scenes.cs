@@ -274,6 +274,7 @@ public static class Scenes
         {
             textures.swirlyTextures.Add(new Texture { name = "PipeTexture" + i });
         }
+        pipe.gameObject.AddComponent<MeshRenderer>().material = textures.myMaterial;
         player.googleAd = Add<GoogleAds>("GoogleAds");
     }
 
@@ -297,15 +298,16 @@ public static class Scenes
         run.FPS = Label("FPS", ui);
         run.fadeImage = Add<RawImage>("FadeImage", ui);
         run.fadeImage.gameObject.SetActive(false);
-        Button("Play", Make("MainMenu", ui).transform, run.Play);
+        GameObject mainMenu = Make("MainMenu", ui);
+        Button("Play", mainMenu.transform, run.Play);
         run.pausedButton = Button("Pause", ui, run.Paused);
-        Controls(ui, run.Resume, run.Home, run.Quit, run.resetProgress);
+        Controls(ui, mainMenu, run.Resume, run.Home, run.Quit, run.resetProgress);
         run.panel = Make("GameOver", ui);
         run.animGameOver = run.panel.AddComponent<Animator>();
         run.DistanceTravelledText = Label("DistanceTravelled", run.panel.transform);
         Button("Restart", run.panel.transform, run.Restart);
         Button("Continue", run.panel.transform, run.Continue);
-        Button("Menu", run.panel.transform, run.GameOverToMainMenuPanel);
+        Button("Menu", run.panel.transform, run.GameOverToMainMenuPanel, () => run.panel.SetActive(false), () => mainMenu.SetActive(true));
         run.panel.SetActive(false);
     }
 
@@ -334,9 +336,11 @@ public static class Scenes
         Label("Distance", ui);
         run.velocityText = Label("Speed", ui);
         run.newRecordBrokenGamePlay = Banner(ui);
-        Button("Play", Make("MainMenu", ui).transform, run.Play);
+        run.newRecordBrokenGamePlay.SetActive(false);
+        GameObject mainMenu = Make("MainMenu", ui);
+        Button("Play", mainMenu.transform, run.Play);
         run.pausedButton = Button("Pause", ui, run.Paused);
-        Controls(ui, run.Resume, run.Home, run.Quit, run.resetProgress);
+        Controls(ui, mainMenu, run.Resume, run.Home, run.Quit, run.resetProgress);
         run.panel = Make("GameOver", ui);
         run.animGameOver = run.panel.AddComponent<Animator>();
         run.record = Label("Record", run.panel.transform);
@@ -344,7 +348,7 @@ public static class Scenes
         run.DistanceTravelledText = Label("DistanceTravelled", run.panel.transform);
         Button("Restart", run.panel.transform, run.Restart);
         Button("Continue", run.panel.transform, run.Continue);
-        Button("Menu", run.panel.transform, run.GameOverToMainMenuPanel);
+        Button("Menu", run.panel.transform, run.GameOverToMainMenuPanel, () => run.panel.SetActive(false), () => mainMenu.SetActive(true));
         run.panel.SetActive(false);
     }
 
@@ -415,10 +419,11 @@ public static class Scenes
         return banner;
     }
 
-    static void Controls(Transform parent, UnityAction resume, UnityAction home, UnityAction quit, UnityAction reset)
+    // The pause controls of the curve and sample cameras; Home brings back the MainMenu panel.
+    static void Controls(Transform parent, GameObject mainMenu, UnityAction resume, UnityAction home, UnityAction quit, UnityAction reset)
     {
         Button("Resume", parent, resume);
-        Button("Home", parent, home);
+        Button("Home", parent, home, () => mainMenu.SetActive(true));
         Button("Quit", parent, quit);
         Button("ResetProgress", parent, reset);
     }

@@ -230,7 +230,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public void SetFloat(string name, float value)
         {

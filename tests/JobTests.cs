@@ -329,14 +329,19 @@ public class JobTests : Play
         Assert.True(Shown("GameOver") && run.cameraShake);
         Do("click Continue");
         Assert.True(run.continues && !Shown("GameOver"));
-        Do("wait 2", "enter Barrier1 Player", "wait 1", "click Menu", "click Restart");
+        Do("wait 2", "enter Barrier1 Player", "wait 1", "click Restart");
         Assert.Equal(-8.924f, Camera.position.z, 3);
-        Assert.True(run.restart && run.gameOverToMainMenu);
+        Assert.True(run.restart);
+        Hit("Barrier1");
+        Do("wait 1", "click Menu", "click Play", "wait 0.02");
+        Assert.Equal(-8.924f + 0.1f, Camera.position.z, 3);
+        Assert.False(run.gameOverToMainMenu || Shown("GameOver"));
         Assert.True(Until(() => Camera.position.y > 0.5f, 60));
         Assert.True(run.revertControls);
         Assert.True(Until(() => Camera.position.y < 0, 20));
         Do("click Home");
         Assert.False(run.start || run.restart || run.continues);
+        Assert.True(Shown("Play"));
         PlayerPrefs.SetInt("Rated", 1);
         Do("click ResetProgress");
         Assert.Equal(0, PlayerPrefs.GetInt("Rated"));
@@ -349,6 +354,7 @@ public class JobTests : Play
     {
         PlayerPrefs.SetFloat("Distance", 1000);
         Open(4);
+        Assert.False(Shown("NewRecordBanner"));
         cameraMovementSample run = Get<cameraMovementSample>("GameManager");
         Do("click Play", "wait 3");
         Assert.Matches(@"^[\d.]+ m$", Label("Distance"));
@@ -368,11 +374,14 @@ public class JobTests : Play
         Assert.Equal(1000, PlayerPrefs.GetFloat("Distance"));
         Do("click Continue");
         Assert.True(run.continues && Time.timeScale == 1 && !Shown("GameOver"));
-        Do("enter Barrier1 Player", "wait 0.02", "click Menu", "click Restart");
-        Assert.True(run.gameOverToMainMenu && run.restart);
+        Do("enter Barrier1 Player", "wait 0.02", "click Restart");
+        Assert.True(run.restart);
         Assert.Equal(-9.639f, Camera.position.z, 3);
+        Do("enter Barrier1 Player", "wait 0.02", "click Menu", "click Play", "wait 0.02");
+        Assert.Equal(-9.639f + 0.1f, Camera.position.z, 3);
+        Assert.False(run.gameOverToMainMenu || Shown("GameOver"));
         Do("click Home");
-        Assert.False(run.start);
+        Assert.True(!run.start && Shown("Play"));
         Do("click ResetProgress");
         Assert.Equal(0, PlayerPrefs.GetFloat("Distance"));
         Do("click Quit");
