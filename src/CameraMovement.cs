@@ -586,9 +586,9 @@ public class CameraMovement : MonoBehaviour {
 		case ShowResult.Failed:
 			NotNow ();
 			break;
-		// A skipped video neither revives nor shows game over; the revive panel keeps whatever
-		// state it had.
+		// A skipped video earns no revive, so it ends in game over as a failed one does.
 		case ShowResult.Skipped:
+			NotNow ();
 			break;
 		case ShowResult.Finished:
 			ContinueGame ();

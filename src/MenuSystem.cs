@@ -43,7 +43,7 @@ public class MenuSystem : MonoBehaviour
         }
         if (menuSystemAssignment != null)
         {
-            // These flags are only ever set here, never cleared.
+            // These flags are only ever set here; the run that reads one clears it.
             if (menuSystemAssignment.startGameStraightAssignment)
             {
                 startGameStraight = true;

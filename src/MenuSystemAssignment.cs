@@ -16,12 +16,18 @@ public class MenuSystemAssignment : MonoBehaviour
     public Canvas loadingCanvas;
 
     /// <summary>
-    /// Runs on every enable, so each enable adds another listener to both buttons.
+    /// Runs on every enable; OnDisable takes the listeners off again, so each button keeps one.
     /// </summary>
     public void OnEnable()
     {
         straight.onClick.AddListener(StraightTunnel);
         spiral.onClick.AddListener(SpiralTunnel);
+    }
+
+    public void OnDisable()
+    {
+        straight.onClick.RemoveListener(StraightTunnel);
+        spiral.onClick.RemoveListener(SpiralTunnel);
     }
 
     /// <summary>

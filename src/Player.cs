@@ -108,14 +108,16 @@ public class Player : MonoBehaviour
         newRecordBrokenGamePlay.SetActive(false);
         displayRecordOnce = true;
 
-        // Continues is set by ContinueGame, so a revive keeps the distance and rotations. A fresh
-        // run zeroes them. The pipe system is rebuilt from its first pipe either way.
+        // Continues is set by ContinueGame, so a revive keeps the distance, rotations and velocity.
+        // A fresh run zeroes them and starts at startVelocity. The pipe system is rebuilt from its
+        // first pipe either way.
         if (!Continues)
         {
             distanceTraveled = 0;
             avatarRotation = 0;
             systemRotation = 0f;
             worldRotation = 0f;
+            velocity = startVelocity;
         }
 
         else
@@ -127,7 +129,6 @@ public class Player : MonoBehaviour
         }
 
 
-        velocity = startVelocity;
 		currentPipe = pipeSystem.SetupFirstPipe();
 		SetupCurrentPipe();
 		hud.SetValues(distanceTraveled, velocity);
@@ -166,7 +167,7 @@ public class Player : MonoBehaviour
                 NotNow();
                 break;
             case ShowResult.Skipped:
-                
+                NotNow();
                 break;
             case ShowResult.Finished:
                 ContinueGame();
@@ -198,6 +199,7 @@ public class Player : MonoBehaviour
         if(onlyonce == false)
         {
             velocity = PlayerPrefs.GetFloat("VelocityHistory");
+            onlyonce = true;
         }
 
         else
@@ -395,8 +397,8 @@ public class Player : MonoBehaviour
             }
         }
 
-        // Only the first crash of the session stores velocity under "VelocityHistory". The revive
-        // panel appears only while "VideoWatched" is 0.
+        // A crash stores velocity under "VelocityHistory" once, until ContinueGame restores it. The
+        // revive panel appears only while "VideoWatched" is 0.
         if (avatarGO.revive == true)
         {
             if(onlyonce == true)

@@ -39,18 +39,21 @@ public class TunnelAnimation : MonoBehaviour
         tunnelPos3.z -= speed * Time.deltaTime;
         tunnel[2].transform.position = tunnelPos3;
 
-        // Each piece has its own threshold, but generateTunnel moves whichever piece
-        // tunnelSwitchNo points at, not necessarily the one that crossed.
+        // Each piece has its own threshold, and tunnelSwitchNo points generateTunnel at the piece
+        // that crossed it.
         if (tunnel[0].transform.position.z < -380f)
         {
+            tunnelSwitchNo = 1;
             generateTunnel();
         }
         if (tunnel[1].transform.position.z < -1400f)
         {
+            tunnelSwitchNo = 2;
             generateTunnel();
         }
         if (tunnel[2].transform.position.z < -1470f)
         {
+            tunnelSwitchNo = 3;
             generateTunnel();
         }
 

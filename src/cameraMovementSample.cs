@@ -119,8 +119,6 @@ public class cameraMovementSample : MonoBehaviour
         // restart, so a restart has to set restart again.
         if (start || restart || continues)
         {
-            speed = 5f;
-
             // Set by GameOverToMainMenuPanel; the scene reset happens here, on the next running
             // tick, not when the button is pressed.
             if (gameOverToMainMenu)
@@ -319,7 +317,8 @@ public class cameraMovementSample : MonoBehaviour
         }
 
         // From 150 m on, speed is multiplied by 2% of the distance, e.g. at 200 m by 4; speed is
-        // set back to 5 at the start of each running tick.
+        // set back to 5 here each tick, for the next tick's move.
+        speed = 5f;
         if (totalDistance >= 150f)
         {
             increaseDistance = totalDistance;
@@ -405,6 +404,7 @@ public class cameraMovementSample : MonoBehaviour
         {
             newRecord.gameObject.SetActive(true);
             PlayerPrefs.SetFloat("Distance", totalDistance);
+            recordDistance = totalDistance;
             totalDistance = (float)System.Math.Round(totalDistance, 0);
             record.text = " " + totalDistance + "m";
         }
@@ -439,7 +439,7 @@ public class cameraMovementSample : MonoBehaviour
         tunnelLower2.SetActive(true);
 
         barrier[0].gameObject.SetActive(true);
-        barrier[0].gameObject.SetActive(true);
+        barrier[1].gameObject.SetActive(true);
         isSplit1 = true;
         isSplit2 = true;
 
@@ -481,7 +481,7 @@ public class cameraMovementSample : MonoBehaviour
         tunnelLower2.SetActive(true);
 
         barrier[0].gameObject.SetActive(true);
-        barrier[0].gameObject.SetActive(true);
+        barrier[1].gameObject.SetActive(true);
         isSplit1 = true;
         isSplit2 = true;
 
@@ -538,6 +538,7 @@ public class cameraMovementSample : MonoBehaviour
         Time.timeScale = 1;
         Reset();
         start = false;
+        restart = false;
         continues = false;
         score.gameObject.SetActive(false);
         velocityText.gameObject.SetActive(false);

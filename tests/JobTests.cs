@@ -124,6 +124,8 @@ public class JobTests : Play
         Assert.Equal(z - 1.5f * 7 + 2930, first.position.z, 1);
         Do("wait 4");
         Assert.True(Any("MenuTunnel2").transform.position.z > 1000);
+        Do("wait 1935");
+        Assert.InRange(first.position.z, -380, 0);
     }
 
     [Fact]
@@ -303,6 +305,7 @@ public class JobTests : Play
         float distance = player.distanceTraveled;
         Do("wait 1");
         Assert.True(player.distanceTraveled > distance);
+        Assert.True(player.velocity > PlayerPrefs.GetFloat("VelocityHistory") + 0.05f);
 
         Do("enter Avatar " + Obstacle(), "wait 0.1", "click NotNow", "wait 0.1");
         Assert.True(Shown("GameOver"));
@@ -377,11 +380,18 @@ public class JobTests : Play
         Do("enter Barrier1 Player", "wait 0.02", "click Restart");
         Assert.True(run.restart);
         Assert.Equal(-9.639f, Camera.position.z, 3);
-        Do("enter Barrier1 Player", "wait 0.02", "click Menu", "click Play", "wait 0.02");
+        Do("click Home", "wait 1");
+        Assert.Equal(-9.639f, Camera.position.z, 3);
+        Do("click Play", "enter Barrier1 Player", "wait 0.02", "click Menu", "click Play", "wait 0.02");
         Assert.Equal(-9.639f + 0.1f, Camera.position.z, 3);
         Assert.False(run.gameOverToMainMenu || Shown("GameOver"));
         Do("click Home");
         Assert.True(!run.start && Shown("Play"));
+        Do("click Play");
+        Assert.True(Until(() => run.totalDistance >= 150, 40));
+        float z = Camera.position.z;
+        Do("wait 1");
+        Assert.True(Camera.position.z > z + 10);
         Do("click ResetProgress");
         Assert.Equal(0, PlayerPrefs.GetFloat("Distance"));
         Do("click Quit");
