@@ -28,7 +28,7 @@ public class BarrierBlast : MonoBehaviour
         if (col.gameObject.tag == "TheCollider")
         {
 
-            BarrierBroken[0] = (GameObject)Instantiate(BarrierBrokenInstantiate[0], BarrierBrokenInstantiate[0].transform.position, BarrierBrokenInstantiate[0].transform.rotation);
+            BarrierBroken[0] = Instantiate(BarrierBrokenInstantiate[0], BarrierBrokenInstantiate[0].transform.position, BarrierBrokenInstantiate[0].transform.rotation);
 
             replaceItem = col.gameObject;
 

@@ -230,7 +230,7 @@ public class CameraMovement : MonoBehaviour {
 			// Odometer z is offset by 10 and rounded to one decimal; an odometer at z = 35.27
 			// shows 45.3, and the label truncates it to 45 m.
 			totalDistance = (totalDistance + 10);
-			totalDistance = (float)Math.Round ((double)totalDistance, 1);
+			totalDistance = (float)Math.Round (totalDistance, 1);
 			score.text = "Score " + (int)totalDistance + " m";
 
 			elapsedTime += Time.deltaTime;
@@ -238,7 +238,7 @@ public class CameraMovement : MonoBehaviour {
 			// gives 1.5, rounded to 2 m/s. elapsedTime is zero only before the first step, so the
 			// first frame already divides by a positive value.
 			velocity = totalDistance / elapsedTime;
-			velocity = (float)Math.Round ((double)velocity, 0);
+			velocity = (float)Math.Round (velocity, 0);
 			velocityText.text = velocity + " m/s";
 			distanceTravelled = Vector3.Distance (lastPosition, camera.transform.position);
 
@@ -880,11 +880,11 @@ public class CameraMovement : MonoBehaviour {
 		if (recordDistance < totalDistance) {
 			newRecord.gameObject.SetActive (true);
 			PlayerPrefs.SetFloat ("Distance", totalDistance);
-			totalDistance = (float)Math.Round ((double)totalDistance, 0);
+			totalDistance = (float)Math.Round (totalDistance, 0);
 			record.text = " " + (int)totalDistance + "m";
 		} else {
 			PlayerPrefs.SetFloat ("Distance", recordDistance);
-			recordDistance = (float)Math.Round ((double)recordDistance, 0);
+			recordDistance = (float)Math.Round (recordDistance, 0);
 			record.text = " " + (int)recordDistance + "m";
 		}
 		velocityText.gameObject.SetActive (false);
