@@ -516,55 +516,31 @@ public class CurveCameraMovement : MonoBehaviour {
 
 
         //Reset Camera Position
-        Vector3 pos = camera.transform.position;
         // These must match the camera pose set in Reset.
-        pos = new Vector3(-0.012f, -0.338f, -8.924f);
-        camera.transform.position = pos;
+        camera.transform.position = new Vector3(-0.012f, -0.338f, -8.924f);
 
-        Vector3 rot = camera.transform.eulerAngles;
-        rot = new Vector3(0, 0, 0);
-        camera.transform.eulerAngles = rot;
+        camera.transform.eulerAngles = new Vector3(0, 0, 0);
 
         //Move barriers back to original spot
-        Vector3 barrierPos0 = barrier[0].transform.position;
-        barrierPos0 = new Vector3(0f, 0f, 0f);
-        barrier[0].transform.position = barrierPos0;
+        barrier[0].transform.position = new Vector3(0f, 0f, 0f);
 
-        Vector3 barrierPos1 = barrier[0].transform.eulerAngles;
-        barrierPos1 = new Vector3(0, 0, -180);
-        barrier[0].transform.eulerAngles = barrierPos1;
+        barrier[0].transform.eulerAngles = new Vector3(0, 0, -180);
 
-        Vector3 barrierPos2 = barrier[1].transform.position;
-        barrierPos2 = new Vector3(0f, 0.338f, 4.030001f);
-        barrier[1].transform.position = barrierPos2;
+        barrier[1].transform.position = new Vector3(0f, 0.338f, 4.030001f);
 
-        Vector3 barrierPos3 = barrier[1].transform.eulerAngles;
-        barrierPos3 = new Vector3(0, 0, -180);
-        barrier[1].transform.eulerAngles = barrierPos3;
+        barrier[1].transform.eulerAngles = new Vector3(0, 0, -180);
 
-        Vector3 barrierPos4 = barrier[2].transform.position;
-        barrierPos4 = new Vector3(0f, 0f, 8.89f);
-        barrier[2].transform.position = barrierPos4;
+        barrier[2].transform.position = new Vector3(0f, 0f, 8.89f);
 
-        Vector3 barrierPos5 = barrier[2].transform.eulerAngles;
-        barrierPos5 = new Vector3(0, 0, -180);
-        barrier[2].transform.eulerAngles = barrierPos5;
+        barrier[2].transform.eulerAngles = new Vector3(0, 0, -180);
 
-        Vector3 barrierPos6 = barrier[3].transform.position;
-        barrierPos6 = new Vector3(0f, 0f, 16.61f);
-        barrier[3].transform.position = barrierPos6;
+        barrier[3].transform.position = new Vector3(0f, 0f, 16.61f);
 
-        Vector3 barrierPos7 = barrier[3].transform.eulerAngles;
-        barrierPos7 = new Vector3(0, 0, -180);
-        barrier[3].transform.eulerAngles = barrierPos7;
+        barrier[3].transform.eulerAngles = new Vector3(0, 0, -180);
 
-        Vector3 barrierPos8 = barrier[4].transform.position;
-        barrierPos8 = new Vector3(0f, 0.360f, 11.75f);
-        barrier[4].transform.position = barrierPos8;
+        barrier[4].transform.position = new Vector3(0f, 0.360f, 11.75f);
 
-        Vector3 barrierPos9 = barrier[4].transform.eulerAngles;
-        barrierPos9 = new Vector3(0, 0, -180);
-        barrier[4].transform.eulerAngles = barrierPos9;
+        barrier[4].transform.eulerAngles = new Vector3(0, 0, -180);
 
         speed = 5f;
 
@@ -593,35 +569,21 @@ public class CurveCameraMovement : MonoBehaviour {
         barrier[1].gameObject.SetActive(false);
         barrier[3].gameObject.SetActive(false);
 
-        Vector3 pos = camera.transform.position;
-        pos = new Vector3(-0.012f, -0.338f, -8.924f);
-        camera.transform.position = pos;
+        camera.transform.position = new Vector3(-0.012f, -0.338f, -8.924f);
 
-        Vector3 rot = camera.transform.eulerAngles;
-        rot = new Vector3(0, 0, 0);
-        camera.transform.eulerAngles = rot;
+        camera.transform.eulerAngles = new Vector3(0, 0, 0);
 
         //Move barriers back to original spot
-        Vector3 barrierPos0 = barrier[0].transform.position;
-        barrierPos0 = new Vector3(0f, 0f, 0f);
-        barrier[0].transform.position = barrierPos0;
+        barrier[0].transform.position = new Vector3(0f, 0f, 0f);
 
-        Vector3 barrierPos1 = barrier[1].transform.position;
-        barrierPos1 = new Vector3(0f, 0.338f, 4.030001f);
-        barrier[1].transform.position = barrierPos1;
+        barrier[1].transform.position = new Vector3(0f, 0.338f, 4.030001f);
 
-        Vector3 barrierPos4 = barrier[2].transform.position;
-        barrierPos4 = new Vector3(0f, 0f, 8.89f);
-        barrier[2].transform.position = barrierPos4;
+        barrier[2].transform.position = new Vector3(0f, 0f, 8.89f);
 
 
-        Vector3 barrierPos6 = barrier[3].transform.position;
-        barrierPos6 = new Vector3(0f, 0f, 16.61f);
-        barrier[3].transform.position = barrierPos6;
+        barrier[3].transform.position = new Vector3(0f, 0f, 16.61f);
 
-        Vector3 barrierPos8 = barrier[4].transform.position;
-        barrierPos8 = new Vector3(0f, 0.360f, 11.75f);
-        barrier[4].transform.position = barrierPos8;
+        barrier[4].transform.position = new Vector3(0f, 0.360f, 11.75f);
 
 
         elapsedTime = 0;

@@ -224,13 +224,9 @@ public class Player : MonoBehaviour
         gameOver.gameObject.SetActive(false);
 
 
-        Vector3 pos = camera.transform.localPosition;
-        pos = new Vector3(-0.75f, 0.25f, 0);
-        camera.transform.localPosition = pos;
+        camera.transform.localPosition = new Vector3(-0.75f, 0.25f, 0);
 
-        Vector3 face = camera.transform.localEulerAngles;
-        face = new Vector3(10f, 90.00001f, 0);
-        camera.transform.localEulerAngles = face;
+        camera.transform.localEulerAngles = new Vector3(10f, 90.00001f, 0);
     }
 
 
