@@ -380,7 +380,7 @@ public class CameraMovement : MonoBehaviour {
 			}
 
 			Vector3 eulerAngles = new Vector3 (0, 0, 0);
-			Vector3 positionDown = new Vector3 (-0.012f, 0.509f, camera.transform.position.z);
+			Vector3 upperTunnelPosition = new Vector3 (-0.012f, 0.509f, camera.transform.position.z);
 			// While moveUp holds, each step runs the fade and snaps the camera to the upper
 			// tunnel. onlyOnce1 clears only when the fade-in ends with the camera at or above y
 			// 0.509.
@@ -390,7 +390,7 @@ public class CameraMovement : MonoBehaviour {
 				// from the last snap.
 				newDistanceTravelled = 0f;
 				newPosition = camera.transform.position;
-				camera.transform.position = positionDown;
+				camera.transform.position = upperTunnelPosition;
 				camera.transform.eulerAngles = eulerAngles ;
 				// The view is upside down in the upper tunnel, so left and right are swapped
 				// there.
@@ -403,13 +403,13 @@ public class CameraMovement : MonoBehaviour {
 				newDistanceTravelled = Vector3.Distance (newPosition, camera.transform.position);
 			}
 
-			Vector3 positionUp = new Vector3 (-0.012f, -0.338f, camera.transform.position.z);
+			Vector3 lowerTunnelPosition = new Vector3 (-0.012f, -0.338f, camera.transform.position.z);
 			// After 60 m in the upper tunnel the camera returns to the lower one and the normal
 			// controls come back.
 			if (newDistanceTravelled > 60f&&onlyOnce2==true) {
 				FadeDown();
 				moveUp = false;
-				camera.transform.position = positionUp;
+				camera.transform.position = lowerTunnelPosition;
 				camera.transform.eulerAngles = eulerAngles ;
 				revertControls = false;
 				if (camera.transform.position.y <= -0.338f && fadeInBoolDown == true) {

@@ -240,7 +240,7 @@ public class CurveCameraMovement : MonoBehaviour {
             Vector3 rot = new Vector3(0f, 0f, 0f);
 
             //Things from the title screen cinema transittion to current location to start play
-            Vector3 curvePosLerp = new Vector3(-0.012f, 0.509f, camera.transform.position.z);
+            Vector3 upperLanePosition = new Vector3(-0.012f, 0.509f, camera.transform.position.z);
             // This snaps the camera to the upper lane while FadeUp covers the screen. onlyOnce1
             // stops repeating it once the fade has finished.
             if (moveUp && onlyOnce1)
@@ -250,7 +250,7 @@ public class CurveCameraMovement : MonoBehaviour {
                 newDistanceTravelled = 0f;
 
                 newPosition = camera.transform.position;
-                camera.transform.position = curvePosLerp;
+                camera.transform.position = upperLanePosition;
                 camera.transform.eulerAngles = rot;
 
                 revertControls = true;
@@ -274,8 +274,8 @@ public class CurveCameraMovement : MonoBehaviour {
             {
                 FadeDown();
                 moveUp = false;
-                Vector3 curvePosLerp2 = new Vector3(-0.012f, -0.338f, camera.transform.position.z);
-                camera.transform.position = curvePosLerp2;
+                Vector3 lowerLanePosition = new Vector3(-0.012f, -0.338f, camera.transform.position.z);
+                camera.transform.position = lowerLanePosition;
                 camera.transform.eulerAngles = rot;
                 revertControls = false;
 
