@@ -363,9 +363,9 @@ public class cameraMovementSample : MonoBehaviour
         float randDist = UnityEngine.Random.Range(8, 15);
         float randBarrTwoRot = UnityEngine.Random.Range(2, 10);
 
-        Vector3 leftPos = barrier[0].transform.position;
-        leftPos.z += randDist;
-        barrier[0].transform.position = leftPos;
+        Vector3 barrierPos = barrier[0].transform.position;
+        barrierPos.z += randDist;
+        barrier[0].transform.position = barrierPos;
 
         Quaternion barrierRot = barrier[0].transform.rotation;
         // Sets only the z component of the quaternion, not an Euler angle.
@@ -377,18 +377,18 @@ public class cameraMovementSample : MonoBehaviour
     {
         float randDist = UnityEngine.Random.Range(8, 15);
 
-        Vector3 leftPos = barrier[1].transform.position;
-        leftPos.z += randDist;
-        barrier[1].transform.position = leftPos;
+        Vector3 barrierPos = barrier[1].transform.position;
+        barrierPos.z += randDist;
+        barrier[1].transform.position = barrierPos;
     }
 
     public void BarrierGeneration2()
     {
         float randDist = UnityEngine.Random.Range(8, 15);
 
-        Vector3 leftPos = barrier[2].transform.position;
-        leftPos.z += randDist;
-        barrier[2].transform.position = leftPos;
+        Vector3 barrierPos = barrier[2].transform.position;
+        barrierPos.z += randDist;
+        barrier[2].transform.position = barrierPos;
     }
 
 
